@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using AxMRDLLC202.Classes;
 using MIRCHART;
+using ZedGraph;
 using System.Runtime.InteropServices;
 
 namespace AxMRDLLC202
@@ -314,7 +315,7 @@ namespace AxMRDLLC202
             if (C001.Trim() != "")
             {
                 FontSpec titlefontspec = new FontSpec(C001, C002, GetColor(C005), C003, C004, false);
-                titlefontspec.Border._isVisible = false;
+                titlefontspec.Border.IsVisible = false;
                 titlefontspec.Fill = new Fill(GlobalClass.BColor);
                 mchartcontrol.GraphPane.Title.FontSpec = titlefontspec;
             }
@@ -322,7 +323,7 @@ namespace AxMRDLLC202
             if (C011.Trim() != "")
             {
                 FontSpec xytitlefontspec = new FontSpec(C011, C012, GetColor(C015), C013, C014, false);
-                xytitlefontspec.Border._isVisible = false;
+                xytitlefontspec.Border.IsVisible = false;
                 xytitlefontspec.Fill = new Fill(GlobalClass.BColor);
                 // Both axis titles share one FontSpec object, so a later change to one axis title
                 // font shows on the other as well.
@@ -334,7 +335,7 @@ namespace AxMRDLLC202
             {
                 // Legend text is always black; no colour property feeds it.
                 FontSpec legendfontspec = new FontSpec(C007, C008, Color.Black, C009, C010, false);
-                legendfontspec.Border._isVisible = false;
+                legendfontspec.Border.IsVisible = false;
                 legendfontspec.Fill = new Fill(GlobalClass.BColor);
                 mchartcontrol.GraphPane.Legend.FontSpec = legendfontspec;
             }
@@ -344,13 +345,13 @@ namespace AxMRDLLC202
             {
                 // Separate X and Y specs are needed because each carries its own angle.
                 FontSpec xfontspec = new FontSpec(C018, C019, GetColor(C022), C020, C021, false);
-                xfontspec.Border._isVisible = false;
+                xfontspec.Border.IsVisible = false;
                 xfontspec.Fill = new Fill(GlobalClass.BColor);
                 xfontspec.Angle = _xlangle;
                 mchartcontrol.GraphPane.XAxis.Scale.FontSpec = xfontspec;
 
                 FontSpec yfontspec = new FontSpec(C018, C019, GetColor(C022), C020, C021, false);
-                yfontspec.Border._isVisible = false;
+                yfontspec.Border.IsVisible = false;
                 yfontspec.Fill = new Fill(GlobalClass.BColor);
                 yfontspec.Angle = _ylangle;
                 mchartcontrol.GraphPane.YAxis.Scale.FontSpec = yfontspec;
@@ -514,7 +515,7 @@ namespace AxMRDLLC202
 
             //custom font spec assigned
             FontSpec titlefontspec = new FontSpec(C001, C002, GetColor(C005), C003, C004, false);
-            titlefontspec.Border._isVisible = false;
+            titlefontspec.Border.IsVisible = false;
             titlefontspec.Fill = new Fill(GlobalClass.BColor);
 
             mchartcontrol.MasterPane.Title.FontSpec = titlefontspec;
@@ -532,12 +533,12 @@ namespace AxMRDLLC202
             gp.Legend.Position = LegendPos.BottomCenter;
 
             gp.Legend.FontSpec = new FontSpec(C007, C008, Color.Black, C009, C010, false);
-            gp.Legend.FontSpec.Border._isVisible = false;
+            gp.Legend.FontSpec.Border.IsVisible = false;
             gp.Legend.FontSpec.Fill = new Fill(GlobalClass.BColor);
             gp.Legend.Fill = new Fill(GlobalClass.BColor);
 
             gp.Title.FontSpec = new FontSpec(C007, C008, Color.Black, C009, C010, false);
-            gp.Title.FontSpec.Border._isVisible = false;
+            gp.Title.FontSpec.Border.IsVisible = false;
             gp.Title.Text = Legend;
             gp.Title.FontSpec.Fill = new Fill(GlobalClass.BColor);
 
@@ -586,7 +587,7 @@ namespace AxMRDLLC202
 
             //custom font spec assigned
             FontSpec titlefontspec = new FontSpec(C001, C002, GetColor(C005), C003, C004, false);
-            titlefontspec.Border._isVisible = false;
+            titlefontspec.Border.IsVisible = false;
             titlefontspec.Fill = new Fill(GlobalClass.BColor);
 
             mchartcontrol.MasterPane.Title.FontSpec = titlefontspec;
@@ -621,12 +622,12 @@ namespace AxMRDLLC202
                 gp.Legend.Position = LegendPos.BottomCenter;
 
                 gp.Legend.FontSpec = new FontSpec(C007, C008, Color.Black, C009, C010, false);
-                gp.Legend.FontSpec.Border._isVisible = false;
+                gp.Legend.FontSpec.Border.IsVisible = false;
                 gp.Legend.FontSpec.Fill = new Fill(GlobalClass.BColor);
                 gp.Legend.Fill = new Fill(GlobalClass.BColor);
 
                 gp.Title.FontSpec = new FontSpec(C007, C008, Color.Black, C009, C010, false);
-                gp.Title.FontSpec.Border._isVisible = false;
+                gp.Title.FontSpec.Border.IsVisible = false;
                 gp.Title.Text = arr3[i];
                 gp.Title.FontSpec.Fill = new Fill(GlobalClass.BColor);
 
@@ -791,7 +792,7 @@ namespace AxMRDLLC202
         /// </summary>
         private void InitializeComponent()
         {
-            this.mchartcontrol = new MIRCHART.ZedGraphControl();
+            this.mchartcontrol = new ZedGraphControl();
             this.SuspendLayout();
 
             // mchartcontrol
