@@ -659,9 +659,9 @@ namespace AxMRDLLC202
         }
         public void CreateLineGraph(string Legend, string _xlbl, string _ylbl)
         {
-            // Unlike the bar methods, this keeps the current MasterPane and has no try, so an
-            // indexing error reaches the host.
+            // Unlike the bar methods, this has no try, so an indexing error reaches the host.
             SetBackColor();
+            mchartcontrol.MasterPane = new MasterPane();
             mchartcontrol.GraphPane = new GraphPane(new Rectangle(0, 0, this.Size.Width, this.Size.Height),
                 "", "", "");
             mchartcontrol.GraphPane.Chart.Fill = new Fill(GlobalClass.BColor);
@@ -698,6 +698,7 @@ namespace AxMRDLLC202
         public void CreateMultiLineGraph(string Legend, string _xlbl, string _ylbl)
         {
             SetBackColor();
+            mchartcontrol.MasterPane = new MasterPane();
             mchartcontrol.GraphPane = new GraphPane(new Rectangle(0, 0, this.Size.Width, this.Size.Height),
                 "", "", "");
             mchartcontrol.GraphPane.Chart.Fill = new Fill(GlobalClass.BColor);

@@ -76,6 +76,7 @@ namespace AxMRDLLC202
         {
             try
             {
+                Disconnect();
                 clientSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                 IPAddress ipAddress = Dns.Resolve(remothost).AddressList[0];
                 IPEndPoint ipEnd = new IPEndPoint(ipAddress, port);
@@ -102,7 +103,7 @@ namespace AxMRDLLC202
                 // async state rather than from the field.
                 Socket client = (Socket)ar.AsyncState;
                 client.EndConnect(ar);
-                clientSocket.BeginReceive(byteData, 0, byteData.Length, SocketFlags.None, new AsyncCallback(OnReceive), null);
+                clientSocket.BeginReceive(byteData, 0, byteData.Length, SocketFlags.None, new AsyncCallback(OnReceive), clientSocket);
             }
             catch (Exception se)
             {
@@ -167,17 +168,24 @@ namespace AxMRDLLC202
         {
             try
             {
-                int received = clientSocket.EndReceive(ar);
-                // Zero bytes means the server closed the connection; returning without calling
-                // BeginReceive again ends the receive loop.
+                // Ends the receive on the socket it was started on, taken from the async state, so
+                // a receive left over from an earlier connection does not touch the current one.
+                Socket client = (Socket)ar.AsyncState;
+                int received = client.EndReceive(ar);
+                // Zero bytes means the server closed the connection; the socket is closed, so
+                // Connected turns false, and returning without calling BeginReceive again ends the
+                // receive loop.
                 if (received == 0)
+                {
+                    client.Close();
                     return;
+                }
                 String sData = Globalclass.ToData(byteData);
                 if (DataReceived != null)
                     DataReceived(sData);
                 // The next receive starts only after DataReceived handlers return, so a slow
                 // handler delays reading from the socket.
-                clientSocket.BeginReceive(byteData, 0, byteData.Length, SocketFlags.None, new AsyncCallback(OnReceive), null);
+                client.BeginReceive(byteData, 0, byteData.Length, SocketFlags.None, new AsyncCallback(OnReceive), client);
             }
             catch (Exception se)
             {

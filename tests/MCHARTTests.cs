@@ -67,7 +67,10 @@ namespace AxMRDLLC202.Tests
         public void LineGraphDrawsOneRedLine()
         {
             MCHART chart = NewChart();
+            chart.C006 = "Total";
+            chart.CreateMultiPieGraph("P1~C~P2", "a~C~b~R~c~C~d", "1~C~2~R~3~C~4");
             chart.CreateLineGraph("Temp", "a~C~b", "3~C~8");
+            Assert.Equal("", Zed(chart).MasterPane.Title.Text);
             LineItem line = Assert.IsType<LineItem>(Assert.Single(Zed(chart).GraphPane.CurveList));
             Assert.Equal(Color.Red, line.Color);
             Assert.Equal(8, line.Points[1].Y);
@@ -77,7 +80,10 @@ namespace AxMRDLLC202.Tests
         public void MultiLineGraphDrawsALinePerRow()
         {
             MCHART chart = NewChart();
+            chart.C006 = "Total";
+            chart.CreatePieGraph("Share", "X~C~Y", "30~C~70");
             chart.CreateMultiLineGraph("L1~C~L2", "a~C~b", "1~C~2~R~5~C~6");
+            Assert.Equal("", Zed(chart).MasterPane.Title.Text);
             CurveList curves = Zed(chart).GraphPane.CurveList;
             Assert.Equal(new[] { "L1", "L2" }, new[] { curves[0].Label.Text, curves[1].Label.Text });
             Assert.Equal(6, curves[1].Points[1].Y);

@@ -44,6 +44,12 @@ namespace AxMRDLLC202.Tests
             }
             Assert.False(client.Connected);
             Assert.False(client.Send("late"));
+
+            client.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+            using (listener.AcceptTcpClient())
+                WaitUntil(() => client.Connected);
+            WaitUntil(() => !client.Connected);
+            Assert.False(client.Send("after the server closed"));
             listener.Stop();
         }
 
