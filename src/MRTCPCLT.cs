@@ -103,7 +103,7 @@ namespace AxMRDLLC202
                 // async state rather than from the field.
                 Socket client = (Socket)ar.AsyncState;
                 client.EndConnect(ar);
-                clientSocket.BeginReceive(byteData, 0, byteData.Length, SocketFlags.None, new AsyncCallback(OnReceive), clientSocket);
+                client.BeginReceive(byteData, 0, byteData.Length, SocketFlags.None, new AsyncCallback(OnReceive), client);
             }
             catch (Exception se)
             {
