@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 using AxMRDLLC202.Classes;
-using MIRCHART;
 using ZedGraph;
 using System.Runtime.InteropServices;
 
@@ -274,13 +273,13 @@ namespace AxMRDLLC202
                         int.TryParse(strcolor[1], out greencolor);
                         int.TryParse(strcolor[2], out blueclor);
 
-                        // BColor is reached through the MIRCHART.GlobalClass type, so every chart
+                        // BColor is a static field of Globalclass, so every chart
                         // in the process shares it. A blank or non-three-part string leaves
                         // whatever an earlier call set.
-                        MIRCHART.GlobalClass.BColor = Color.FromArgb(redcolor, greencolor, blueclor);
+                        Globalclass.BColor = Color.FromArgb(redcolor, greencolor, blueclor);
                     }
                 }
-                catch { MIRCHART.GlobalClass.BColor = Color.White; }
+                catch { Globalclass.BColor = Color.White; }
             }
         }
         /// <summary>
@@ -306,7 +305,7 @@ namespace AxMRDLLC202
             catch { return Color.Black; }
         }
         /// <summary>
-        /// Every label fill reads GlobalClass.BColor, so SetBackColor must run first. A blank font
+        /// Every label fill reads Globalclass.BColor, so SetBackColor must run first. A blank font
         /// name leaves that element's current FontSpec in place, and a null one throws.
         /// </summary>
         private void SetFontSpec()
@@ -316,7 +315,7 @@ namespace AxMRDLLC202
             {
                 FontSpec titlefontspec = new FontSpec(C001, C002, GetColor(C005), C003, C004, false);
                 titlefontspec.Border.IsVisible = false;
-                titlefontspec.Fill = new Fill(GlobalClass.BColor);
+                titlefontspec.Fill = new Fill(Globalclass.BColor);
                 mchartcontrol.GraphPane.Title.FontSpec = titlefontspec;
             }
             //Set XY Title Font
@@ -324,7 +323,7 @@ namespace AxMRDLLC202
             {
                 FontSpec xytitlefontspec = new FontSpec(C011, C012, GetColor(C015), C013, C014, false);
                 xytitlefontspec.Border.IsVisible = false;
-                xytitlefontspec.Fill = new Fill(GlobalClass.BColor);
+                xytitlefontspec.Fill = new Fill(Globalclass.BColor);
                 // Both axis titles share one FontSpec object, so a later change to one axis title
                 // font shows on the other as well.
                 mchartcontrol.GraphPane.XAxis.Title.FontSpec = mchartcontrol.GraphPane.YAxis.Title.FontSpec = xytitlefontspec;
@@ -336,7 +335,7 @@ namespace AxMRDLLC202
                 // Legend text is always black; no colour property feeds it.
                 FontSpec legendfontspec = new FontSpec(C007, C008, Color.Black, C009, C010, false);
                 legendfontspec.Border.IsVisible = false;
-                legendfontspec.Fill = new Fill(GlobalClass.BColor);
+                legendfontspec.Fill = new Fill(Globalclass.BColor);
                 mchartcontrol.GraphPane.Legend.FontSpec = legendfontspec;
             }
 
@@ -346,13 +345,13 @@ namespace AxMRDLLC202
                 // Separate X and Y specs are needed because each carries its own angle.
                 FontSpec xfontspec = new FontSpec(C018, C019, GetColor(C022), C020, C021, false);
                 xfontspec.Border.IsVisible = false;
-                xfontspec.Fill = new Fill(GlobalClass.BColor);
+                xfontspec.Fill = new Fill(Globalclass.BColor);
                 xfontspec.Angle = _xlangle;
                 mchartcontrol.GraphPane.XAxis.Scale.FontSpec = xfontspec;
 
                 FontSpec yfontspec = new FontSpec(C018, C019, GetColor(C022), C020, C021, false);
                 yfontspec.Border.IsVisible = false;
-                yfontspec.Fill = new Fill(GlobalClass.BColor);
+                yfontspec.Fill = new Fill(Globalclass.BColor);
                 yfontspec.Angle = _ylangle;
                 mchartcontrol.GraphPane.YAxis.Scale.FontSpec = yfontspec;
             }
@@ -403,7 +402,7 @@ namespace AxMRDLLC202
                 mchartcontrol.GraphPane = new GraphPane(new Rectangle(0, 0, this.Size.Width, this.Size.Height),
                     "", "", "");
 
-                mchartcontrol.GraphPane.Chart.Fill = new Fill(GlobalClass.BColor);
+                mchartcontrol.GraphPane.Chart.Fill = new Fill(Globalclass.BColor);
 
                 SetFontSpec();
                 mchartcontrol.GraphPane.Title.Text = this._mtitle;
@@ -455,7 +454,7 @@ namespace AxMRDLLC202
                 SetBackColor();
                 mchartcontrol.MasterPane = new MasterPane();
                 mchartcontrol.GraphPane = new GraphPane(new Rectangle(0, 0, this.Size.Width, this.Size.Height), "", "", "");
-                mchartcontrol.GraphPane.Chart.Fill = new Fill(GlobalClass.BColor);
+                mchartcontrol.GraphPane.Chart.Fill = new Fill(Globalclass.BColor);
 
                 SetFontSpec();
                 mchartcontrol.GraphPane.Title.Text = this._mtitle;
@@ -516,31 +515,31 @@ namespace AxMRDLLC202
             //custom font spec assigned
             FontSpec titlefontspec = new FontSpec(C001, C002, GetColor(C005), C003, C004, false);
             titlefontspec.Border.IsVisible = false;
-            titlefontspec.Fill = new Fill(GlobalClass.BColor);
+            titlefontspec.Fill = new Fill(Globalclass.BColor);
 
             mchartcontrol.MasterPane.Title.FontSpec = titlefontspec;
             mchartcontrol.MasterPane.Title.Text = C006;
             mchartcontrol.MasterPane.Title.IsVisible = true;
-            mchartcontrol.MasterPane.Fill = new Fill(GlobalClass.BColor);
+            mchartcontrol.MasterPane.Fill = new Fill(Globalclass.BColor);
             mchartcontrol.MasterPane.Margin.All = 1f;
             mchartcontrol.MasterPane.InnerPaneGap = 0.0f;
             mchartcontrol.MasterPane.IsUniformLegendEntries = true;
 
             GraphPane gp = new GraphPane();
 
-            gp.Fill = new Fill(GlobalClass.BColor);
-            gp.Chart.Fill = new Fill(GlobalClass.BColor);
+            gp.Fill = new Fill(Globalclass.BColor);
+            gp.Chart.Fill = new Fill(Globalclass.BColor);
             gp.Legend.Position = LegendPos.BottomCenter;
 
             gp.Legend.FontSpec = new FontSpec(C007, C008, Color.Black, C009, C010, false);
             gp.Legend.FontSpec.Border.IsVisible = false;
-            gp.Legend.FontSpec.Fill = new Fill(GlobalClass.BColor);
-            gp.Legend.Fill = new Fill(GlobalClass.BColor);
+            gp.Legend.FontSpec.Fill = new Fill(Globalclass.BColor);
+            gp.Legend.Fill = new Fill(Globalclass.BColor);
 
             gp.Title.FontSpec = new FontSpec(C007, C008, Color.Black, C009, C010, false);
             gp.Title.FontSpec.Border.IsVisible = false;
             gp.Title.Text = Legend;
-            gp.Title.FontSpec.Fill = new Fill(GlobalClass.BColor);
+            gp.Title.FontSpec.Fill = new Fill(Globalclass.BColor);
 
             string[] arr1 = _xlbl.Split(new string[] { "~C~" }, StringSplitOptions.None);
             string[] arr2 = _ylbl.Split(new string[] { "~C~" }, StringSplitOptions.None);
@@ -588,12 +587,12 @@ namespace AxMRDLLC202
             //custom font spec assigned
             FontSpec titlefontspec = new FontSpec(C001, C002, GetColor(C005), C003, C004, false);
             titlefontspec.Border.IsVisible = false;
-            titlefontspec.Fill = new Fill(GlobalClass.BColor);
+            titlefontspec.Fill = new Fill(Globalclass.BColor);
 
             mchartcontrol.MasterPane.Title.FontSpec = titlefontspec;
             mchartcontrol.MasterPane.Title.Text = C006;
             mchartcontrol.MasterPane.Title.IsVisible = true;
-            mchartcontrol.MasterPane.Fill = new Fill(GlobalClass.BColor);
+            mchartcontrol.MasterPane.Fill = new Fill(Globalclass.BColor);
             mchartcontrol.MasterPane.Margin.All = 1f;
             mchartcontrol.MasterPane.InnerPaneGap = 1f;
             mchartcontrol.MasterPane.IsUniformLegendEntries = true;
@@ -617,19 +616,19 @@ namespace AxMRDLLC202
                 int ic = 0;
                 GraphPane gp = new GraphPane();
 
-                gp.Fill = new Fill(GlobalClass.BColor);
-                gp.Chart.Fill = new Fill(GlobalClass.BColor);
+                gp.Fill = new Fill(Globalclass.BColor);
+                gp.Chart.Fill = new Fill(Globalclass.BColor);
                 gp.Legend.Position = LegendPos.BottomCenter;
 
                 gp.Legend.FontSpec = new FontSpec(C007, C008, Color.Black, C009, C010, false);
                 gp.Legend.FontSpec.Border.IsVisible = false;
-                gp.Legend.FontSpec.Fill = new Fill(GlobalClass.BColor);
-                gp.Legend.Fill = new Fill(GlobalClass.BColor);
+                gp.Legend.FontSpec.Fill = new Fill(Globalclass.BColor);
+                gp.Legend.Fill = new Fill(Globalclass.BColor);
 
                 gp.Title.FontSpec = new FontSpec(C007, C008, Color.Black, C009, C010, false);
                 gp.Title.FontSpec.Border.IsVisible = false;
                 gp.Title.Text = arr3[i];
-                gp.Title.FontSpec.Fill = new Fill(GlobalClass.BColor);
+                gp.Title.FontSpec.Fill = new Fill(Globalclass.BColor);
 
                 string[] arr5 = arr1[i].Split(new string[] { "~C~" }, StringSplitOptions.None);
                 string[] arr7 = arr2[i].Split(new string[] { "~C~" }, StringSplitOptions.None);
@@ -664,7 +663,7 @@ namespace AxMRDLLC202
             mchartcontrol.MasterPane = new MasterPane();
             mchartcontrol.GraphPane = new GraphPane(new Rectangle(0, 0, this.Size.Width, this.Size.Height),
                 "", "", "");
-            mchartcontrol.GraphPane.Chart.Fill = new Fill(GlobalClass.BColor);
+            mchartcontrol.GraphPane.Chart.Fill = new Fill(Globalclass.BColor);
             SetFontSpec();
             mchartcontrol.GraphPane.Title.Text = this._mtitle;
             mchartcontrol.GraphPane.XAxis.Title.Text = this._xtitle;
@@ -701,7 +700,7 @@ namespace AxMRDLLC202
             mchartcontrol.MasterPane = new MasterPane();
             mchartcontrol.GraphPane = new GraphPane(new Rectangle(0, 0, this.Size.Width, this.Size.Height),
                 "", "", "");
-            mchartcontrol.GraphPane.Chart.Fill = new Fill(GlobalClass.BColor);
+            mchartcontrol.GraphPane.Chart.Fill = new Fill(Globalclass.BColor);
             SetFontSpec();
             mchartcontrol.GraphPane.Title.Text = this._mtitle;
             mchartcontrol.GraphPane.XAxis.Title.Text = this._xtitle;

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Security.Cryptography;
 using System.Text;
@@ -11,6 +12,12 @@ namespace AxMRDLLC202.Classes
         /// The control's constant key for the RKQ/RKA handshake.
         /// </summary>
         public const string enKey = "MRDLLC202-7712F1B7";
+
+        /// <summary>
+        /// The chart background that every MCHART in the process shares, white until C031 sets a
+        /// colour.
+        /// </summary>
+        public static Color BColor = Color.White;
 
         /// <summary>
         /// Appends one line, date and time then the text, to the file.
