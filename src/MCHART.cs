@@ -363,11 +363,10 @@ namespace AxMRDLLC202
             if (isAuth != "obnolor")
             { return; }
 
-            int tid = gid;
             // Only ids 1 to 6 draw anything; any other id does nothing. Odd ids use the
             // single-series fields C025, C027 and C029, even ids the multi-series fields C026,
             // C028 and C030.
-            switch (tid)
+            switch (gid)
             {
                 case 1:
                     CreateBarGraph(_slegend, _sxlbl, _sylbl);
@@ -557,10 +556,10 @@ namespace AxMRDLLC202
             for (int i = 0; i < arr2.Length; i++)
             {
                 double temperr = 0;
-                Double.TryParse(arr2[i].ToString(), out temperr);
+                Double.TryParse(arr2[i], out temperr);
                 // Each slice fills as a gradient from its colour to white at 45 degrees and sits
                 // at the centre with no displacement.
-                gp.AddPieSlice(temperr, clrar[i], Color.White, 45F, 0, arr1[i].ToString());
+                gp.AddPieSlice(temperr, clrar[i], Color.White, 45F, 0, arr1[i]);
             }
 
             mchartcontrol.MasterPane.Add(gp);
@@ -636,8 +635,8 @@ namespace AxMRDLLC202
                 for (int j = 0; j < arr7.Length; j++)
                 {
                     double temperr = 0;
-                    Double.TryParse(arr7[j].ToString(), out temperr);
-                    gp.AddPieSlice(temperr, clrar[ic], Color.White, 45F, 0, arr5[j].ToString());
+                    Double.TryParse(arr7[j], out temperr);
+                    gp.AddPieSlice(temperr, clrar[ic], Color.White, 45F, 0, arr5[j]);
 
                     ic += 1;
                 }
