@@ -419,7 +419,7 @@ namespace AxMRDLLC202
                 mchartcontrol.GraphPane.YAxis.Scale.MagAuto = false;
 
                 string[] arr5 = _ylbl.Split(new string[] { "~C~" }, StringSplitOptions.None);
-                double[] xv = new double[arr5.Length];
+                double[] values = new double[arr5.Length];
 
                 for (int i = 0; i < arr5.Length; i++)
                 {
@@ -427,11 +427,11 @@ namespace AxMRDLLC202
                     // Double.TryParse uses the current culture, so the decimal separator follows
                     // the host's locale. An unparsable value plots as 0.
                     Double.TryParse(arr5[i], out temp);
-                    xv[i] = temp;
+                    values[i] = temp;
                 }
                 // With null X values, point i sits at position i+1, which lines it up with
                 // TextLabels[i] on the text axis.
-                mchartcontrol.GraphPane.AddBar(Legend, null, xv, Color.Red);
+                mchartcontrol.GraphPane.AddBar(Legend, null, values, Color.Red);
                 // Both axes take the same major and minor grid flags.
                 mchartcontrol.GraphPane.YAxis.MajorGrid.IsVisible = this._mjgrid;
                 mchartcontrol.GraphPane.YAxis.MinorGrid.IsVisible = this._mngrid;
@@ -476,15 +476,15 @@ namespace AxMRDLLC202
                 for (int ci = 0; ci < arr4.Length; ci++)
                 {
                     string[] arr5 = arr4[ci].Split(new string[] { "~C~" }, StringSplitOptions.None);
-                    double[] xv = new double[arr5.Length];
+                    double[] values = new double[arr5.Length];
 
                     for (int i = 0; i < arr5.Length; i++)
                     {
                         double temp = 0;
                         Double.TryParse(arr5[i], out temp);
-                        xv[i] = temp;
+                        values[i] = temp;
                     }
-                    mchartcontrol.GraphPane.AddBar(arr3[ci], null, xv, clrar[ci]);
+                    mchartcontrol.GraphPane.AddBar(arr3[ci], null, values, clrar[ci]);
                 }
 
                 // Places the X tics between text labels so each cluster of bars sits within its
@@ -674,15 +674,15 @@ namespace AxMRDLLC202
             mchartcontrol.GraphPane.YAxis.Scale.MagAuto = false;
 
             string[] arr5 = _ylbl.Split(new string[] { "~C~" }, StringSplitOptions.None);
-            double[] xv = new double[arr5.Length];
+            double[] values = new double[arr5.Length];
 
             for (int i = 0; i < arr5.Length; i++)
             {
                 double temp = 0;
                 Double.TryParse(arr5[i], out temp);
-                xv[i] = temp;
+                values[i] = temp;
             }
-            LineItem myCurve = mchartcontrol.GraphPane.AddCurve(Legend, null, xv, Color.Red);
+            LineItem myCurve = mchartcontrol.GraphPane.AddCurve(Legend, null, values, Color.Red);
             // Point markers are filled white, so they show as outlined dots on the coloured line.
             myCurve.Symbol.Fill = new Fill(Color.White);          
             mchartcontrol.GraphPane.YAxis.MajorGrid.IsVisible = this._mjgrid;
@@ -720,15 +720,15 @@ namespace AxMRDLLC202
             for (int ci = 0; ci < arr2.Length; ci++)
             {
                 string[] arr5 = arr2[ci].Split(new string[] { "~C~" }, StringSplitOptions.None);
-                double[] xv = new double[arr5.Length];                
+                double[] values = new double[arr5.Length];                
 
                 for (int i = 0; i < arr5.Length; i++)
                 {
                     double temp = 0;
                     Double.TryParse(arr5[i], out temp);
-                    xv[i] = temp;
+                    values[i] = temp;
                 }
-                LineItem myCurve = mchartcontrol.GraphPane.AddCurve(arr3[ci], null, xv, clrar[ci]);
+                LineItem myCurve = mchartcontrol.GraphPane.AddCurve(arr3[ci], null, values, clrar[ci]);
                 myCurve.Symbol.Fill = new Fill(Color.White);
             }
             mchartcontrol.GraphPane.YAxis.MajorGrid.IsVisible = this._mjgrid;
