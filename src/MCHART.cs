@@ -555,11 +555,11 @@ namespace AxMRDLLC202
             // has values.
             for (int i = 0; i < arr2.Length; i++)
             {
-                double temperr = 0;
-                Double.TryParse(arr2[i], out temperr);
+                double temp = 0;
+                Double.TryParse(arr2[i], out temp);
                 // Each slice fills as a gradient from its colour to white at 45 degrees and sits
                 // at the centre with no displacement.
-                gp.AddPieSlice(temperr, clrar[i], Color.White, 45F, 0, arr1[i]);
+                gp.AddPieSlice(temp, clrar[i], Color.White, 45F, 0, arr1[i]);
             }
 
             mchartcontrol.MasterPane.Add(gp);
@@ -634,9 +634,9 @@ namespace AxMRDLLC202
 
                 for (int j = 0; j < arr7.Length; j++)
                 {
-                    double temperr = 0;
-                    Double.TryParse(arr7[j], out temperr);
-                    gp.AddPieSlice(temperr, clrar[ic], Color.White, 45F, 0, arr5[j]);
+                    double temp = 0;
+                    Double.TryParse(arr7[j], out temp);
+                    gp.AddPieSlice(temp, clrar[ic], Color.White, 45F, 0, arr5[j]);
 
                     ic += 1;
                 }
