@@ -266,17 +266,17 @@ namespace AxMRDLLC202
                     string[] strcolor = _bcolor.Split(new char[] { ',' });
                     if (strcolor.Length == 3)
                     {
-                        int redcolor = 255, greencolor = 255, blueclor = 255;
+                        int redcolor = 255, greencolor = 255, bluecolor = 255;
                         // int.TryParse sets its out value to 0 on failure, so the 255 defaults
                         // never survive: "255,abc,0" gives (255,0,0).
                         int.TryParse(strcolor[0], out redcolor);
                         int.TryParse(strcolor[1], out greencolor);
-                        int.TryParse(strcolor[2], out blueclor);
+                        int.TryParse(strcolor[2], out bluecolor);
 
                         // BColor is a static field of Globalclass, so every chart
                         // in the process shares it. A blank or non-three-part string leaves
                         // whatever an earlier call set.
-                        Globalclass.BColor = Color.FromArgb(redcolor, greencolor, blueclor);
+                        Globalclass.BColor = Color.FromArgb(redcolor, greencolor, bluecolor);
                     }
                 }
                 catch { Globalclass.BColor = Color.White; }
@@ -293,11 +293,11 @@ namespace AxMRDLLC202
                 string[] strcolor = rgbstr.Split(new char[] { ',' });
                 if (strcolor.Length == 3)
                 {
-                    int redcolor = 255, greencolor = 255, blueclor = 255;
+                    int redcolor = 255, greencolor = 255, bluecolor = 255;
                     int.TryParse(strcolor[0], out redcolor);
                     int.TryParse(strcolor[1], out greencolor);
-                    int.TryParse(strcolor[2], out blueclor);
-                    return Color.FromArgb(redcolor, greencolor, blueclor);
+                    int.TryParse(strcolor[2], out bluecolor);
+                    return Color.FromArgb(redcolor, greencolor, bluecolor);
                 }
                 else
                     return Color.Black;
